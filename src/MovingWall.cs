@@ -61,6 +61,7 @@ public class MovingWall : MonoBehaviour
 
         availableColors = new List<Color>(allColors);
         availableWords = new List<string>(allWords);
+        SetRandomTextColor();
     }
 
     void FixedUpdate()

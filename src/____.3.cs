@@ -63,8 +63,8 @@ public class 游戏管理 : MonoBehaviour
 
         if (buttonText == "红" && colorMatches)
         {
-            wallController.ResetWall();            
             AddScore();
+            wallController.ResetWall();            
         }
         else
         {
@@ -79,8 +79,8 @@ public class 游戏管理 : MonoBehaviour
 
         if (buttonText == "黄" && colorMatches)
         {
-            wallController.ResetWall();            
             AddScore();
+            wallController.ResetWall();            
         }
         else
         {
@@ -96,8 +96,8 @@ public class 游戏管理 : MonoBehaviour
 
         if (buttonText == "蓝" && colorMatches)
         {
-            wallController.ResetWall();            
             AddScore();
+            wallController.ResetWall();            
         }
         else
         {
@@ -113,8 +113,8 @@ public class 游戏管理 : MonoBehaviour
 
         if (buttonText == "绿" && colorMatches)
         {
-            wallController.ResetWall();            
             AddScore();
+            wallController.ResetWall();            
         }
         else
         {
@@ -129,8 +129,8 @@ public class 游戏管理 : MonoBehaviour
 
         if (buttonText == "紫" && colorMatches)
         {
-            wallController.ResetWall();            
             AddScore();
+            wallController.ResetWall();            
         }
         else
         {
