@@ -13,7 +13,7 @@ public class Host
 {
     public static readonly string[] ColourNames = { "red", "yellow", "blue", "green", "purple" };
     public string scene;
-    readonly List<GameObject> objects = new List<GameObject>();
+    static readonly List<GameObject> objects = new List<GameObject>();
 
     public Host()
     {
