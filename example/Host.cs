@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public class Host
 {
     public static readonly string[] ColourNames = { "red", "yellow", "blue", "green", "purple" };
-    public string scene;
+    string scene;
     static readonly List<GameObject> objects = new List<GameObject>();
 
     public Host()
@@ -57,7 +57,7 @@ public class Host
                 }
             }
         }
-        else if (button != null && numbers.Count != 1 && numbers.Count < 3)
+        else if (button != null && (numbers.Count == 0 || numbers.Count == 2))
         {
             Click(button, numbers);
         }
