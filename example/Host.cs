@@ -46,8 +46,9 @@ public class Host
             }
             numbers.Add(number);
         }
-        Button button = words.Length > 0 ? GameObject.Find(words[0])?.GetComponent<Button>() : null;
-        if (words.Length > 0 && words[0] == "wait" && numbers.Count == 1)
+        string name = words.Length > 0 ? words[0] : "";
+        Button button = GameObject.Find(name)?.GetComponent<Button>();
+        if (name == "wait" && numbers.Count == 1)
         {
             for (int step = (int)Math.Round(numbers[0] / Time.fixedDeltaTime); step > 0 && SceneManager.requestedScene == null; step--)
             {
@@ -87,11 +88,11 @@ public class Host
     // At its rect's centre unless X Y are given; a pointer handler on the object takes the click.
     void Click(Button button, List<float> numbers)
     {
-        RectTransform rect = button.GetComponent<RectTransform>();
-        Vector2 point = numbers.Count == 2 ? new Vector2(numbers[0], numbers[1]) : rect.position + rect.sizeDelta / 2f;
         IPointerClickHandler handler = button.GetComponent<IPointerClickHandler>();
         if (handler != null)
         {
+            RectTransform rect = button.GetComponent<RectTransform>();
+            Vector2 point = numbers.Count == 2 ? new Vector2(numbers[0], numbers[1]) : rect.position + rect.sizeDelta / 2f;
             handler.OnPointerClick(new PointerEventData { position = point });
         }
         else if (button.interactable && Active(button.transform))
