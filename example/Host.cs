@@ -92,7 +92,7 @@ public class Host
         if (handler != null)
         {
             RectTransform rect = button.GetComponent<RectTransform>();
-            Vector2 point = numbers.Count == 2 ? new Vector2(numbers[0], numbers[1]) : rect.position + rect.sizeDelta / 2f;
+            Vector2 point = numbers.Count == 2 ? new Vector2(numbers[0], numbers[1]) : rect.position + rect.rect.center;
             handler.OnPointerClick(new PointerEventData { position = point });
         }
         else if (button.interactable && Active(button.transform))
@@ -158,7 +158,7 @@ public class Host
         GameObject menu = Make("Menu");
         Button start = MakeButton("start", menu.AddComponent<开始游戏>().gotoGameScene);
         start.gameObject.AddComponent<圆形按钮>();
-        start.transform.position = new Vector3(50, 50, 0);
+        start.transform.position = new Vector3(100, 100, 0);
         start.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
         MakeButton("quit", menu.AddComponent<退出游戏>().quitGame);
     }

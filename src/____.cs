@@ -16,7 +16,7 @@ public class 圆形按钮: MonoBehaviour, IPointerClickHandler, IPointerEnterHan
     {
         rectTransform = GetComponent<RectTransform>();
         // 计算按钮中心
-        center = rectTransform.sizeDelta / 2f;
+        center = rectTransform.rect.center;
     }
 
     public void OnPointerClick(PointerEventData eventData)

@@ -113,11 +113,12 @@ namespace UnityEngine
         }
     }
 
-    // Its position is the bottom-left corner of its rect.
+    // Its position is where its pivot sits, centred in its rect by default, as in Unity.
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta;
-        public Rect rect => new Rect(0, 0, sizeDelta.x, sizeDelta.y);
+        public Vector2 pivot = new Vector2(0.5f, 0.5f);
+        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
     }
 
     public static class RectTransformUtility
@@ -155,6 +156,7 @@ namespace UnityEngine
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
     }
 
     public struct Color
