@@ -85,23 +85,20 @@ public class Host
         return $"{scene} word={wallText.text} ink={wallText.faceColor} x={wallText.transform.position.x:0.00} score={score} settings={settings}";
     }
 
-    // At its rect's centre unless X Y are given; a pointer handler on the object takes the click.
+    // At its rect's centre unless X Y are given; as Unity's event system does, every active and
+    // enabled click handler on the object takes the click.
     void Click(Button button, List<float> numbers)
     {
-        IPointerClickHandler handler = button.GetComponent<IPointerClickHandler>();
-        if (handler != null)
+        RectTransform rect = button.GetComponent<RectTransform>();
+        Vector2 point = numbers.Count == 2 ? new Vector2(numbers[0], numbers[1]) : rect.position + rect.rect.center;
+        foreach (IPointerClickHandler handler in button.gameObject.GetComponents<IPointerClickHandler>())
         {
-            RectTransform rect = button.GetComponent<RectTransform>();
-            Vector2 point = numbers.Count == 2 ? new Vector2(numbers[0], numbers[1]) : rect.position + rect.rect.center;
-            handler.OnPointerClick(new PointerEventData { position = point });
-        }
-        else if (button.interactable && Active(button.transform))
-        {
-            button.onClick.Invoke();
+            if (((Behaviour)handler).isActiveAndEnabled)
+            {
+                handler.OnPointerClick(new PointerEventData { position = point });
+            }
         }
     }
-
-    static bool Active(Transform transform) => transform == null || transform.gameObject.activeSelf && Active(transform.parent);
 
     void Load(string name)
     {

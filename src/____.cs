@@ -17,6 +17,12 @@ public class 圆形按钮: MonoBehaviour, IPointerClickHandler, IPointerEnterHan
         rectTransform = GetComponent<RectTransform>();
         // 计算按钮中心
         center = rectTransform.rect.center;
+        // The Button would take every click itself, inside the circle or not; only this script invokes it.
+        Button button = GetComponent<Button>();
+        if (button != null)
+        {
+            button.enabled = false;
+        }
     }
 
     public void OnPointerClick(PointerEventData eventData)

@@ -14,10 +14,19 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-    public class Button : Component
+    // As in Unity, the Button takes a pointer click itself and invokes onClick while interactable.
+    public class Button : Behaviour, EventSystems.IPointerClickHandler
     {
         public bool interactable = true;
         public Events.UnityEvent onClick = new Events.UnityEvent();
+
+        public void OnPointerClick(EventSystems.PointerEventData eventData)
+        {
+            if (interactable)
+            {
+                onClick.Invoke();
+            }
+        }
     }
 
     public class Text : Component
