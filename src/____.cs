@@ -31,9 +31,9 @@ public class 圆形按钮: MonoBehaviour, IPointerClickHandler, IPointerEnterHan
         {
             // 鼠标左键或点击触控
             Button button = GetComponent<Button>();
-            if (button != null)
+            if (button != null && button.interactable)
             {
-                // Nothing happens if no Button sits on the same object.
+                // Nothing happens if no Button sits on the same object, or while it isn't interactable.
                 button.onClick.Invoke();
             }
         }

@@ -29,6 +29,9 @@ public class GameTests
     public void TheRoundButtonCountsOnlyClicksInsideItsCircle()
     {
         Assert.Equal("StartScene", host.Run("start 55 55"));
+        Find<Button>("start").interactable = false;
+        Assert.Equal("StartScene", host.Run("start"));
+        Find<Button>("start").interactable = true;
         Assert.StartsWith("GameScene", host.Run("start 140 100"));
     }
 
