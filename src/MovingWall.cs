@@ -36,6 +36,7 @@ public class MovingWall : MonoBehaviour
 };
 
     private float currentSpeed;
+    private float startAcceleration;
 
     [Header("Wall Text")]
     public TextMeshPro wallText;
@@ -58,6 +59,7 @@ public class MovingWall : MonoBehaviour
         transform.position = Vector3.up;
 
         currentSpeed = initialSpeed;
+        startAcceleration = acceleration;
 
         availableColors = new List<Color>(allColors);
         availableWords = new List<string>(allWords);
@@ -84,8 +86,8 @@ public class MovingWall : MonoBehaviour
     public void ResetWall()
     {
         // 重置速度与加速度
-        currentSpeed = 3f;
-        acceleration = 0.8f;
+        currentSpeed = initialSpeed;
+        acceleration = startAcceleration;
         transform.position = Vector3.up;
 
         // 随机设置文字颜色
