@@ -168,7 +168,7 @@ public class Host
         MovingWall wall = wallObject.AddComponent<MovingWall>();
         游戏管理 manager = Make("GameManager").AddComponent<游戏管理>();
         UnityAction[] answers = { manager.OnRedButton, manager.OnYellowButton, manager.OnBlueButton, manager.OnGreenButton, manager.OnPurpleButton };
-        Button[] colours = new Button[5];
+        Button[] colours = new Button[ColourNames.Length];
         for (int i = 0; i < colours.Length; i++)
         {
             colours[i] = MakeButton(ColourNames[i], answers[i]);
